@@ -1,0 +1,101 @@
+using UnityEngine;
+
+public class MissileScript : MonoBehaviour {
+
+    public  GameObject      controlsManager;
+    public  ControlsManagerScript               controlsScript;
+    public GameObject       levelManager;
+    public LevelManagerScript levelScript;
+    public GameObject       playerManager;
+    public PlayerManagerScript  playerScript;
+
+    public GameObject       hitGameObject;
+    public GameObject       targetedIndicator;
+    public int              targetedIndicatorId;
+    public int              currentIndicatorId;
+
+    public float            speed;
+    public float            damage;
+    public GameObject       explosion;
+    public GameObject       explosionPrefab;
+
+    // Use this for initialization
+    void Start () {
+        controlsManager  = GameObject.Find("GameManager(Clone)/ControlsManager");
+        controlsScript   = controlsManager.GetComponent<ControlsManagerScript>();
+        levelManager     = GameObject.Find("GameManager(Clone)/LevelManager");
+        levelScript      = levelManager.GetComponent<LevelManagerScript>();
+        playerManager    = GameObject.Find("GameManager(Clone)/PlayerManager");
+        playerScript     = playerManager.GetComponent<PlayerManagerScript>();
+
+        speed   = 8.0f;
+        damage  = 1.0f;
+    }
+
+    // Update is called once per frame
+    void Update () {
+        transform.Translate(0.0f, 0.0f, (1.0f * speed) * Time.deltaTime, Space.Self);
+    }
+
+    void OnTriggerEnter(Collider collider)
+    {
+        hitGameObject = collider.gameObject;
+
+        if (hitGameObject.name == "NormalMissileIndicator(Clone)")
+        {
+            NormalIndicatorScript indicatorScript = hitGameObject.GetComponent<NormalIndicatorScript>();
+            currentIndicatorId = indicatorScript.indicatorId;
+
+            if (currentIndicatorId == targetedIndicatorId)
+            {
+                controlsScript.indicatorMarkers[currentIndicatorId] = 0;
+                Destroy(targetedIndicator.gameObject);
+                Destroy(collider.gameObject);
+                Destroy(transform.gameObject);
+                explosion = Instantiate(explosionPrefab, transform.position, explosionPrefab.transform.rotation) as GameObject;
+            }
+        }
+
+        if (hitGameObject.name == "BasicEnemy1_01(Clone)" || hitGameObject.name == "BasicEnemy1_02(Clone)" || hitGameObject.name == "BasicEnemy1_03(Clone)" || hitGameObject.name == "BasicEnemy1_04(Clone)" || hitGameObject.name == "BasicEnemy1_05(Clone)" || hitGameObject.name == "BasicEnemy1_06(Clone)" || hitGameObject.name == "BasicEnemy1_07(Clone)" || hitGameObject.name == "BasicEnemy1_08(Clone)" || hitGameObject.name == "BasicEnemy1_09(Clone)" || hitGameObject.name == "BasicEnemy2_01(Clone)" || hitGameObject.name == "BasicEnemy2_02(Clone)")
+        {
+            NormalIndicatorScript indicatorScript = targetedIndicator.GetComponent<NormalIndicatorScript>();
+            currentIndicatorId = indicatorScript.indicatorId;
+            controlsScript.indicatorMarkers[currentIndicatorId] = 0;
+            Destroy(targetedIndicator.gameObject);
+            UfoScript targetEnemy = hitGameObject.GetComponent<UfoScript>();
+
+            if (targetEnemy.DamageUfo(damage))
+            {
+                playerScript.AddPoints(targetEnemy.pointValue);
+                playerScript.AddKills();
+                Destroy(collider.gameObject);
+            }
+            
+            Destroy(transform.gameObject);
+            explosion = Instantiate(explosionPrefab, transform.position, explosionPrefab.transform.rotation) as GameObject;
+        }
+
+        if (hitGameObject.name == "EnemySatellite(Clone)")
+        {
+            NormalIndicatorScript indicatorScript = targetedIndicator.GetComponent<NormalIndicatorScript>();
+            currentIndicatorId = indicatorScript.indicatorId;
+            controlsScript.indicatorMarkers[currentIndicatorId] = 0;
+            Destroy(targetedIndicator.gameObject);
+            EnemySatelliteScript targetedSatellite = hitGameObject.GetComponent<EnemySatelliteScript>();
+
+            if (targetedSatellite.DamageSatellite(damage))
+            {
+                Destroy(collider.gameObject);
+            }
+            
+            Destroy(transform.gameObject);
+            explosion = Instantiate(explosionPrefab, transform.position, explosionPrefab.transform.rotation) as GameObject;
+        }
+
+        if (hitGameObject.name == "DreadSphere")
+        {
+            Destroy(transform.gameObject);
+            explosion = Instantiate(explosionPrefab, transform.position, explosionPrefab.transform.rotation) as GameObject;
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class PickRandomGameobject : MonoBehaviour {
+	public GameObject[] objects;
+	
+	// Use this for initialization
+	void Start (){
+		int selection = Random.Range(1, objects.Length);
+
+		for (int i = 1; i < objects.Length; i ++){
+			if(i == selection)
+				objects[i].SetActive(true);
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}
