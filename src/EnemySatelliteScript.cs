@@ -39,10 +39,12 @@ public class EnemySatelliteScript : MonoBehaviour
 	{	
 		if(deployFinished == false)
 		{
+			Deployment();
 		}
 	
 		else if(deployFinished == true)
 		{
+			SatelliteRotation();
 		}
 	}
 	

@@ -381,7 +381,10 @@ GUI.BeginGroup(new Rect(Screen.width/2-400, Screen.height-171, 800, 171));
 		
 		//Center button
 		if(GUI.Button(new Rect (343,26,114,109), string.Empty, ButtonCInactive))
-		{audioManager.pressButton = true;}
+		{audioManager.pressButton = true;
+		if(isMainOn == true)
+		{isMainOn = false; settingsScript.currentState = Menu_Settings.settingsState.selection;}
+		}
 		
 		
 		//Right button

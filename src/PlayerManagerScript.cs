@@ -288,7 +288,7 @@ public class PlayerManagerScript : MonoBehaviour
 	//Send the save data through to shared prefs manager
 	void SendSaveData(string receivedSaveData)
     {
-    using(AndroidJavaObject javaClass = new AndroidJavaObject("com.MelriNex.MorrisDefender.SharedPrefsManager"))
+    using(AndroidJavaObject javaClass = new AndroidJavaObject("com.MelriNex.LanlalixDefender.SharedPrefsManager"))
 	{
         javaClass.Call("UpdateSaveData", receivedSaveData);
 	}

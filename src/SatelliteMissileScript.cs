@@ -83,6 +83,7 @@ public class SatelliteMissileScript : MonoBehaviour
 			// An indicator with any other id is passed through with no effect.
 			if (currentIndicatorId == targetedIndicatorId) 
 			{
+				controlsScript.indicatorMarkers[currentIndicatorId] = 0;
 				Destroy(targetedIndicator.gameObject);
 				Destroy(collider.gameObject);
 				Destroy(this.transform.gameObject);
@@ -95,6 +96,7 @@ public class SatelliteMissileScript : MonoBehaviour
 		
 		if (hitGameObject.name == "EnemySatellite(Clone)") 
 		{
+			controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
 			Destroy(targetedIndicator.gameObject);
 
 			EnemySatelliteScript hitSatellite = hitGameObject.GetComponent<EnemySatelliteScript>();
