@@ -1,5 +1,6 @@
 // Starts the game as the player program does, in a fresh data folder, and drives it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -57,5 +58,56 @@ public static class Play
 		Press("playButton");
 		Host.Wait(3.5f);
 		Host.Wait(3.5f);
+	}
+
+	public static List<GameObject> Named(string name)
+	{
+		return Host.SceneObjects().Where(o => o.name == name && o.activeInHierarchy).ToList();
+	}
+
+	// The first UFO on the field that has started flying.
+	public static UfoScript WaitForUfo()
+	{
+		for (int i = 0; i < 600; i++)
+		{
+			UfoScript ufo = Host.SceneObjects().Select(o => o.GetComponent<UfoScript>()).FirstOrDefault(u => u != null && u.isAlive);
+			if (ufo != null)
+				return ufo;
+			Host.Frame(Host.FrameLength);
+		}
+		throw new Xunit.Sdk.XunitException("no UFO came");
+	}
+
+	public static void TapWorld(Vector3 world)
+	{
+		Vector3 point = Camera.main.WorldToScreenPoint(world);
+		Host.Tap(point.x, Screen.height - point.y);
+	}
+
+	// Where a weapon of this speed from the missile spawn meets the UFO flying straight on.
+	public static Vector3 Lead(UfoScript ufo, float weaponSpeed)
+	{
+		Vector3 spawn = GameObject.Find("MissileSpawn").transform.position;
+		Vector3 velocity = ufo.transform.rotation * Vector3.forward * ufo.speed;
+		float time = 0;
+		for (int i = 0; i < 20; i++)
+			time = Vector3.Distance(ufo.transform.position + velocity * (time + 2 * Host.FrameLength), spawn) / weaponSpeed;
+		return ufo.transform.position + velocity * (time + 2 * Host.FrameLength);
+	}
+
+	// The battle controller's left, centre and right buttons.
+	public static void Controller(int button)
+	{
+		Host.Tap(new[] { 155, 400, 644 }[button], 1190);
+		Host.Frame(Host.FrameLength);
+	}
+
+	// Ends the current wave as if it were the last before the boss.
+	public static void ToBoss()
+	{
+		Level.currentWave = Level.totalWaves - 1;
+		Level.totalWaveTime = 0;
+		Level.waveCooldown = 0;
+		Host.Wait(0.2f);
 	}
 }
