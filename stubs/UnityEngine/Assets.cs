@@ -114,9 +114,8 @@ namespace UnityEngine
 	public sealed class AudioSource : Component
 	{
 		public float pitch = 1f;
-		public AudioClip lastPlayed;
 
-		public void PlayOneShot(AudioClip clip, float volumeScale) { lastPlayed = clip; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	public sealed class TextMesh : Component
