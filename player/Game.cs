@@ -300,7 +300,9 @@ public static class Game
 		Child(satellite, "Satellites");
 		satellite.AddComponent<SatelliteMissileScript>().explosionPrefab = explosion;
 
-		VortexMissileScript vortexScript = Weapon("SpecialMissile2").AddComponent<VortexMissileScript>();
+		GameObject vortexMissile = Weapon("SpecialMissile2");
+		vortexMissile.transform.rotation = Quaternion.Euler(-90, 0, 0);
+		VortexMissileScript vortexScript = vortexMissile.AddComponent<VortexMissileScript>();
 		vortexScript.explosionPrefab = explosion;
 		vortexScript.vortexPrefab = Blast("Vortex", 6);
 		vortexScript.vortexPrefab.AddComponent<VortexDeployScript>();

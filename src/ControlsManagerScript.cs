@@ -171,6 +171,7 @@ public class ControlsManagerScript : MonoBehaviour {
 	//Salvo: a volley from the spawn point, each missile picks its own aim and delay
 	public void SpawnAdvancedMissile1()
 	{
+		SearchSpawnPoint();
 		for (int i = 0; i < salvoMissileAmount; i++)
 		{
 			Instantiate(advancedMissile1, missileSpawn.transform.position, advancedMissile1.transform.rotation);
@@ -181,6 +182,7 @@ public class ControlsManagerScript : MonoBehaviour {
 	//Black hole: the vortex missile flies up from the spawn point
 	public void SpawnSpecialMissile2()
 	{
+		SearchSpawnPoint();
 		Instantiate(specialMissile2, missileSpawn.transform.position, specialMissile2.transform.rotation);
 		StartMissileCooldown();
 	}

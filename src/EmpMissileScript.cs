@@ -60,8 +60,8 @@ public class EmpMissileScript : MonoBehaviour {
 
             if (currentIndicatorId == targetedIndicatorId)
             {
-                controlsScript.indicatorMarkers[currentIndicatorId] = 0;
                 Destroy(targetedIndicator.gameObject);
+                controlsScript.indicatorMarkers[currentIndicatorId] = 0;
                 Destroy(collider.gameObject);
                 Destroy(transform.gameObject);
                 DeployEmpBlast();
@@ -70,8 +70,8 @@ public class EmpMissileScript : MonoBehaviour {
 
         if (hitGameObject.name == "BasicEnemy1_01(Clone)" || hitGameObject.name == "BasicEnemy1_02(Clone)" || hitGameObject.name == "BasicEnemy1_03(Clone)" || hitGameObject.name == "BasicEnemy1_04(Clone)" || hitGameObject.name == "BasicEnemy1_05(Clone)" || hitGameObject.name == "BasicEnemy1_06(Clone)" || hitGameObject.name == "BasicEnemy1_07(Clone)" || hitGameObject.name == "BasicEnemy1_08(Clone)" || hitGameObject.name == "BasicEnemy1_09(Clone)" || hitGameObject.name == "BasicEnemy2_01(Clone)" || hitGameObject.name == "BasicEnemy2_02(Clone)")
         {
-            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             Destroy(targetedIndicator.gameObject);
+            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             UfoScript targetEnemy = hitGameObject.GetComponent<UfoScript>();
             targetEnemy.DisableUfo(empDuration);
 
@@ -87,8 +87,8 @@ public class EmpMissileScript : MonoBehaviour {
 
         if (hitGameObject.name == "EnemySatellite(Clone)")
         {
-            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             Destroy(targetedIndicator.gameObject);
+            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             EnemySatelliteScript targetedSatellite = hitGameObject.GetComponent<EnemySatelliteScript>();
             
             Destroy(transform.gameObject);

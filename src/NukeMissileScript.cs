@@ -75,8 +75,8 @@ public class NukeMissileScript : MonoBehaviour {
 
             if (currentIndicatorId == targetedIndicatorId)
             {
-                controlsScript.indicatorMarkers[currentIndicatorId] = 0;
                 Destroy(targetedIndicator.gameObject);
+                controlsScript.indicatorMarkers[currentIndicatorId] = 0;
                 Destroy(collider.gameObject);
                 Destroy(transform.gameObject);
                 DeployNukeBlast();
@@ -85,8 +85,8 @@ public class NukeMissileScript : MonoBehaviour {
 
         if (hitGameObject.name == "BasicEnemy1_01(Clone)" || hitGameObject.name == "BasicEnemy1_02(Clone)" || hitGameObject.name == "BasicEnemy1_03(Clone)" || hitGameObject.name == "BasicEnemy1_04(Clone)" || hitGameObject.name == "BasicEnemy1_05(Clone)" || hitGameObject.name == "BasicEnemy1_06(Clone)" || hitGameObject.name == "BasicEnemy1_07(Clone)" || hitGameObject.name == "BasicEnemy1_08(Clone)" || hitGameObject.name == "BasicEnemy1_09(Clone)" || hitGameObject.name == "BasicEnemy2_01(Clone)" || hitGameObject.name == "BasicEnemy2_02(Clone)")
         {
-            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             Destroy(targetedIndicator.gameObject);
+            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             UfoScript targetEnemy = hitGameObject.GetComponent<UfoScript>();
             
             if (targetEnemy.DamageUfo(damage))
@@ -102,8 +102,8 @@ public class NukeMissileScript : MonoBehaviour {
 
         if (hitGameObject.name == "EnemySatellite(Clone)")
         {
-            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             Destroy(targetedIndicator.gameObject);
+            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             EnemySatelliteScript targetedSatellite = hitGameObject.GetComponent<EnemySatelliteScript>();
 
             if (targetedSatellite.DamageSatellite(damage))

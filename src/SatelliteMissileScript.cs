@@ -83,8 +83,8 @@ public class SatelliteMissileScript : MonoBehaviour
 			// An indicator with any other id is passed through with no effect.
 			if (currentIndicatorId == targetedIndicatorId) 
 			{
-				controlsScript.indicatorMarkers[currentIndicatorId] = 0;
 				Destroy(targetedIndicator.gameObject);
+				controlsScript.indicatorMarkers[currentIndicatorId] = 0;
 				Destroy(collider.gameObject);
 				Destroy(this.transform.gameObject);
 
@@ -96,8 +96,8 @@ public class SatelliteMissileScript : MonoBehaviour
 		
 		if (hitGameObject.name == "EnemySatellite(Clone)") 
 		{
-			controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
 			Destroy(targetedIndicator.gameObject);
+			controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
 
 			EnemySatelliteScript hitSatellite = hitGameObject.GetComponent<EnemySatelliteScript>();
 			

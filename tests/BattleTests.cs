@@ -126,12 +126,16 @@ public class BattleTests
 		Assert.Equal(frozen, ufo.transform.position);
 		Assert.NotNull(Play.Drawn("resumeTxt"));
 		Assert.NotNull(Play.Drawn("backTxt"));
+		int health = Play.Level.planetHealth;
+		ufo.transform.position = GameObject.Find("PlanetDamager").transform.position;
+		Host.Wait(1f);
+		Assert.Equal(health, Play.Level.planetHealth);
 
 		Play.Press("quitButton", 1);
 		Assert.False(Play.Manager.isQuit);
 		Assert.Equal(1f, Time.timeScale);
 		Host.Wait(0.5f);
-		Assert.NotEqual(frozen, ufo.transform.position);
+		Assert.Equal(health - 1, Play.Level.planetHealth);
 
 		Host.Key(KeyCode.Escape);
 		Play.Press("quitButton", 0);

@@ -19,13 +19,14 @@ public class FiringTests
 		InBattle();
 		UfoScript ufo = Play.WaitForUfo();
 		int points = ufo.pointValue;
+		GameObject target = ufo.gameObject;
 		Play.TapWorld(Play.Lead(ufo, 8f));
 		Assert.Single(Play.Named("NormalMissileIndicator(Clone)"));
 		Assert.Single(Play.Named("BasicMissile1(Clone)"));
 		Assert.Equal(1, Slots.Sum());
-		for (int i = 0; i < 150 && ufo.gameObject.activeInHierarchy; i++)
+		for (int i = 0; i < 150 && target.activeInHierarchy; i++)
 			Host.Frame(Host.FrameLength);
-		Assert.False(ufo.gameObject.activeInHierarchy);
+		Assert.False(target.activeInHierarchy);
 		Assert.Equal((1, points), (Play.Level.battleKills, Play.Level.battlePoints));
 		Assert.Equal((1, points), (Play.Player.currentKills, Play.Player.currentPoints));
 		Assert.Equal(0, Slots.Sum());
@@ -54,6 +55,22 @@ public class FiringTests
 		Play.Ammo.AddAmmoSelection(true, false, false, true, false, false, false, false);
 		Play.Controller(1);
 		Assert.Same(Play.Controls.advancedMissile2, Play.Controls.currentMissile);
+
+		// A nuke that outlives its indicator leaves the slot alone: a missile's indicator now holds it.
+		Host.Tap(790, 1000);
+		Host.Wait(4.1f);
+		Play.Controller(0);
+		foreach (int x in new[] { 100, 400, 700 })
+			Host.Tap(x, 200);
+		GameObject nuke = Play.Named("AdvancedMissile2(Clone)").Single();
+		Play.WaitForUfo().transform.position = nuke.transform.position;
+		Host.Frame(Host.FrameLength);
+		Assert.Equal(Slots.Sum(), Play.Named("NormalMissileIndicator(Clone)").Count);
+		Host.Tap(250, 200);
+		Assert.Equal(Slots.Sum(), Play.Named("NormalMissileIndicator(Clone)").Count);
+		Object.Destroy(nuke);
+		Host.Wait(6f);
+		Play.Controller(1);
 		for (int shot = 0; shot < 3; shot++)
 		{
 			Host.Tap(400, 900);
@@ -68,13 +85,46 @@ public class FiringTests
 			Assert.Single(Play.Named("NukeBlast(Clone)"));
 			Assert.Single(Play.Named("NukeBlastwave(Clone)"));
 			Assert.NotEmpty(Play.Named("NukeRadiation(Clone)"));
-			Host.Wait(8f);
+			Host.Wait(4f);
+			if (shot == 0)
+			{
+				// The blasts are gone; the radiation damages once a physics step, 50 times a second.
+				UfoScript inField = Play.WaitForUfo();
+				inField.health = 1000;
+				inField.transform.position = Play.Named("NukeRadiation(Clone)")[0].transform.position;
+				Host.Wait(1f);
+				Assert.InRange(inField.health, 949f, 951f);
+			}
+			Host.Wait(shot == 0 ? 3f : 4f);
 			Assert.False(Play.Controls.missileCooldownIsOn);
 			Assert.NotNull(Play.Drawn("mCooldown0"));
 		}
 		Play.Controller(0);
 		Host.Tap(400, 300);
 		Assert.Single(Play.Named("BasicMissile1(Clone)"));
+	}
+
+	[Fact]
+	public void TheSalvoAndTheBlackHoleLeaveTheSpawnInTheStartDelayAndTheVortexOpensOnTheUfoPlane()
+	{
+		foreach (int button in new[] { 1, 2 })
+		{
+			Play.Launch();
+			Play.ToBriefing();
+			Host.Wait(0.5f);
+			Play.Press("playButton");
+			Host.Wait(3.5f);
+			Assert.True(Play.Level.pause);
+			Play.Ammo.AddAmmoSelection(true, false, true, false, false, false, true, false);
+			Play.Controller(button);
+			string fired = button == 1 ? "AdvancedMissile1(Clone)" : "SpecialMissile2(Clone)";
+			Assert.Equal(button == 1 ? 10 : 1, Play.Named(fired).Count);
+			Assert.Empty(Host.Errors);
+		}
+		Host.Wait(4.1f);
+		Vector3 vortex = Play.Named("Vortex(Clone)").Single().transform.position;
+		Assert.Equal((0f, 15f), (vortex.x, vortex.z));
+		Assert.InRange(vortex.y, 0.8f, 1.2f);
 	}
 
 	[Fact]
@@ -90,11 +140,13 @@ public class FiringTests
 		Play.Controller(1);
 		Assert.Equal(10, Play.Named("AdvancedMissile1(Clone)").Count);
 		Host.Wait(10f);
+		int kills = Play.Level.battleKills;
 		Play.Controller(2);
 		Assert.Single(Play.Named("SpecialMissile2(Clone)"));
 		Host.Wait(4.1f);
 		Assert.Single(Play.Named("Vortex(Clone)"));
-		Host.Wait(6f);
+		Host.Wait(7f);
+		Assert.True(Play.Level.battleKills > kills);
 
 		Play.Ammo.AddAmmoSelection(false, false, false, false, true, true, false, false);
 		Play.Controller(1);

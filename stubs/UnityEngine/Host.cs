@@ -25,6 +25,10 @@ namespace UnityEngine
 
 		public const float FrameLength = 1f / 30f;
 
+		// Unity's default Time.fixedDeltaTime: trigger messages come once per physics step of scaled
+		// time, and what they destroy is gone before the next step.
+		public const float PhysicsStep = 0.02f;
+
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		internal static int? pendingLevel;
@@ -38,6 +42,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> pendingAwake;
 		static Vector3? tapPoint;
 		static double scaledTime;
+		static double physicsTime;
 		static int frame;
 
 		// Exceptions thrown by the scripts; as in Unity, they are logged and the frame goes on.
@@ -63,6 +68,7 @@ namespace UnityEngine
 			pendingAwake = null;
 			tapPoint = null;
 			scaledTime = 0;
+			physicsTime = 0;
 			frame = 0;
 			Time.deltaTime = 0;
 			Time.timeScale = 1;
@@ -115,7 +121,11 @@ namespace UnityEngine
 			foreach (MonoBehaviour script in ActiveScripts())
 				if (!script.started && Alive(script))
 					Begin(script);
-			Triggers();
+			for (; physicsTime + PhysicsStep <= scaledTime + 1e-6; physicsTime += PhysicsStep)
+			{
+				Triggers();
+				FlushDestroy();
+			}
 			foreach (MonoBehaviour script in ActiveScripts())
 				if (Alive(script))
 				{
@@ -175,7 +185,7 @@ namespace UnityEngine
 
 		static void Collect(Transform node, List<GameObject> all)
 		{
-			all.Add(node.gameObject);
+			all.Add(node.owner);
 			foreach (Transform child in node.children)
 				Collect(child, all);
 		}
@@ -325,7 +335,7 @@ namespace UnityEngine
 				if (gameObject != null && !gameObject.destroyed)
 				{
 					MarkDestroyed(gameObject);
-					gameObject.transform.parent = null;
+					gameObject.node.parent = null;
 				}
 				Component component = obj as Component;
 				if (component != null && !(component is Transform))
@@ -337,8 +347,8 @@ namespace UnityEngine
 		static void MarkDestroyed(GameObject gameObject)
 		{
 			gameObject.destroyed = true;
-			foreach (Transform child in gameObject.transform.children)
-				MarkDestroyed(child.gameObject);
+			foreach (Transform child in gameObject.node.children)
+				MarkDestroyed(child.owner);
 		}
 
 		internal static void KeepOnLoad(Object target)

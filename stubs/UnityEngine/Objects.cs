@@ -34,16 +34,19 @@ namespace UnityEngine
 		bool active = true;
 
 		public string tag = "Untagged";
-		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
+		internal readonly Transform node;
+
+		// As in Unity, a destroyed object's own members throw while the reference is still held.
+		public Transform transform { get { Live(); return node; } }
+		public GameObject gameObject { get { Live(); return this; } }
 
 		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool inScene)
 		{
 			this.name = name;
-			transform = new Transform();
-			Attach(transform);
+			node = new Transform();
+			Attach(node);
 			if (inScene)
 				Host.roots.Add(this);
 		}
@@ -51,7 +54,7 @@ namespace UnityEngine
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy
 		{
-			get { return active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return active && !destroyed && (node.parent == null || node.parent.owner.activeInHierarchy); }
 		}
 
 		public void SetActive(bool value) { active = value; }
@@ -59,8 +62,15 @@ namespace UnityEngine
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 
+		internal void Live()
+		{
+			if (destroyed)
+				throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+		}
+
 		public T GetComponent<T>() where T : class
 		{
+			Live();
 			foreach (Component component in components)
 				if (component is T found)
 					return found;
@@ -89,7 +99,7 @@ namespace UnityEngine
 
 		internal bool InScene
 		{
-			get { Transform root = transform; while (root.parent != null) root = root.parent; return Host.roots.Contains(root.gameObject); }
+			get { Transform root = node; while (root.parent != null) root = root.parent; return Host.roots.Contains(root.owner); }
 		}
 
 		// A name with '/' is a path from a root object; otherwise any active object in the scene.
@@ -115,11 +125,16 @@ namespace UnityEngine
 		}
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException(string message) : base(message) { }
+	}
+
 	public class Component : Object
 	{
 		internal GameObject owner;
 
-		public GameObject gameObject { get { return owner; } }
+		public GameObject gameObject { get { return owner.gameObject; } }
 		public Transform transform { get { return owner.transform; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Collider collider { get { return owner.collider; } }
@@ -157,7 +172,7 @@ namespace UnityEngine
 				if (parentTransform != null)
 					parentTransform.children.Remove(this);
 				else
-					Host.roots.Remove(gameObject);
+					Host.roots.Remove(owner);
 				parentTransform = value;
 				if (value != null)
 					value.children.Add(this);
