@@ -1,7 +1,7 @@
 /*
  * Runs the deployed satellite pair. Two child satellites slide apart for a set time, then an
  * electric field between them switches on and destroys UFOs that touch the object's trigger. Start
- * finds the children by scene path and hides the effect. Update drives Deployment until
+ * finds the children under its own transform and hides the effect. Update drives Deployment until
  * deployFinished, then keeps the effect on and counts down TimedDestruction, while
  * SatelliteRotation spins both children every frame. Trigger contacts are ignored until deployment
  * ends; after that any UFO hit is removed, and when DamageUfo reports true the player also gets
@@ -67,11 +67,12 @@ public class SatelliteDeployScript : MonoBehaviour
 		currentDestructionTime = 0.0f;
 		targetDestructionTime = 20.0f;
 
-		// These paths match the clone name Unity gives an instantiated DeployedSatellite prefab.
-		rightSatellite = GameObject.Find("DeployedSatellite(Clone)/RightSatellite");
-		leftSatellite = GameObject.Find("DeployedSatellite(Clone)/LeftSatellite");
+		// Looked up under this object's own transform, since every deployed satellite has the same
+		// clone name and two can stand at once.
+		rightSatellite = transform.Find("RightSatellite").gameObject;
+		leftSatellite = transform.Find("LeftSatellite").gameObject;
 
-		electricEffect = GameObject.Find("DeployedSatellite(Clone)/ElectricEffect");
+		electricEffect = transform.Find("ElectricEffect").gameObject;
 
 		// Hidden until deployment ends, so the effect appears only once contacts start being
 		// handled.

@@ -160,6 +160,15 @@ public class FiringTests
 		Host.Tap(600, 900);
 		Host.Wait(3f);
 		Assert.Single(Play.Named("DeployedSatellite(Clone)"));
+		Host.Wait(7.5f);
+		Play.Controller(2);
+		Host.Tap(200, 900);
+		Host.Wait(4f);
+		Assert.Equal(2, Play.Named("DeployedSatellite(Clone)").Count);
+		foreach (GameObject satellite in Play.Named("DeployedSatellite(Clone)"))
+			Assert.InRange(Vector3.Distance(satellite.transform.Find("RightSatellite").position, satellite.transform.Find("LeftSatellite").position), 4.5f, 5.5f);
+		Host.Wait(12f);
+		Assert.Single(Play.Named("DeployedSatellite(Clone)"));
 		Assert.Empty(Host.Errors);
 	}
 }
