@@ -1,8 +1,8 @@
 /*
  * Switches background music by the shared game manager's state and plays one-shot sounds on
  * request. Each frame, Update activates the music object for the current state and deactivates the
- * rest; menu and briefing also switch story music off, which otherwise stays on once
- * playStoryMusic has been set. Other scripts request a sound by setting one of the public flags,
+ * rest; menu and briefing also switch story music off unless playStoryMusic is set, and any
+ * state turns it on while it is. Other scripts request a sound by setting one of the public flags,
  * and Update starts that sound's coroutine when it isn't already playing. The coroutine enables
  * the sound object, waits, disables it and clears both flags.
  */
@@ -171,7 +171,7 @@ public class AudioManagerScript : MonoBehaviour
 			bossBattleMusic.SetActive(false);
 			victoryMusic.SetActive(false);
 			defeatMusic.SetActive(false);
-			storyMusic.SetActive(false);
+			storyMusic.SetActive(playStoryMusic);
 		}
 		
 		// Story music is left untouched here, so it keeps whatever state it had when play began.
@@ -211,8 +211,8 @@ public class AudioManagerScript : MonoBehaviour
 			defeatMusic.SetActive(true);
 		}
 		
-		// Runs after the menu branch, so while playStoryMusic is true the story music stays on
-		// even in the menu and briefing.
+		// While playStoryMusic is true the story music stays on in every state; the menu branch
+		// leaves it on rather than switching it off and on, which would restart its clip.
 		if (playStoryMusic == true)
 		{
 			storyMusic.SetActive(true);

@@ -1068,12 +1068,12 @@ public class Briefing : MonoBehaviour {
 						switch(specWeaponSelected)
 						{
 							case selectedSpecWeapon.satellite:
-								weaponNames = weaponNamesAll[7];
+								weaponNames = weaponNamesAll[6];
 								specWeaponSelected = selectedSpecWeapon.blackHole;
 								manager.currentWeapon3 = 2;
 							break;
 							case selectedSpecWeapon.blackHole:
-								weaponNames = weaponNamesAll[6];
+								weaponNames = weaponNamesAll[5];
 								specWeaponSelected = selectedSpecWeapon.satellite;
 								manager.currentWeapon3 = 1;
 							break;
@@ -1091,12 +1091,12 @@ public class Briefing : MonoBehaviour {
 						switch(specWeaponSelected)
 						{
 							case selectedSpecWeapon.satellite:
-								weaponNames = weaponNamesAll[7];
+								weaponNames = weaponNamesAll[6];
 								specWeaponSelected = selectedSpecWeapon.blackHole;
 								manager.currentWeapon3 = 2;
 							break;
 							case selectedSpecWeapon.blackHole:
-								weaponNames = weaponNamesAll[6];
+								weaponNames = weaponNamesAll[5];
 								specWeaponSelected = selectedSpecWeapon.satellite;
 								manager.currentWeapon3 = 1;
 							break;
@@ -1375,7 +1375,7 @@ public class Briefing : MonoBehaviour {
 						morrisAnalysis = "You show signs of greatness.";
 					}
 					
-					if(totalMedals >= 12)
+					if(totalMedals >= 13)
 					{
 						morrisRenown = "An exemplary Rookie";
 						morrisAnalysis = "You are beating the records, keep it up!";

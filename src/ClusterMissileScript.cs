@@ -107,6 +107,8 @@ public class ClusterMissileScript : MonoBehaviour {
 		}
 
 		if(hitGameObject.name == "DreadSphere") {
+			Destroy (targetedIndicator.gameObject);
+			controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
 			Destroy(transform.gameObject);
 			explosion = Instantiate (explosionPrefab, transform.position, explosionPrefab.transform.rotation) as GameObject;//The explosion is created and placed after the missile table is destroyed -> Ensures no errors are generated!
 		}

@@ -80,7 +80,7 @@ public class DreadShield : MonoBehaviour
 		yield return new WaitForSeconds (1);
 		thisDreadnoughtReference.renderer.materials = originalMaterials; 
 		
-		if (gameObject.renderer.material.color.a > original.a)
+		if (gameObject.renderer.material.color.a != original.a)
 			
 			{
 			gameObject.renderer.material.color = new Color(original.r,original.g, original.b, original.a);

@@ -94,6 +94,8 @@ public class MissileScript : MonoBehaviour {
 
         if (hitGameObject.name == "DreadSphere")
         {
+            Destroy(targetedIndicator.gameObject);
+            controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
             Destroy(transform.gameObject);
             explosion = Instantiate(explosionPrefab, transform.position, explosionPrefab.transform.rotation) as GameObject;
         }

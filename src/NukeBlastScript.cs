@@ -59,8 +59,6 @@ public class NukeBlastScript : MonoBehaviour {
             {
                 Destroy(collider.gameObject);
             }
-            
-            Destroy(transform.gameObject);
         }
     }
 
@@ -88,8 +86,6 @@ public class NukeBlastScript : MonoBehaviour {
             {
                 Destroy(collider.gameObject);
             }
-            
-            Destroy(transform.gameObject);
         }
     }
 

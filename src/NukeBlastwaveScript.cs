@@ -66,8 +66,6 @@ public class NukeBlastwaveScript : MonoBehaviour {
             {
                 Destroy(collider.gameObject);
             }
-            
-            Destroy(transform.gameObject);
         }
     }
 
@@ -95,8 +93,6 @@ public class NukeBlastwaveScript : MonoBehaviour {
             {
                 Destroy(collider.gameObject);
             }
-            
-            Destroy(transform.gameObject);
         }
     }
 

@@ -47,7 +47,7 @@ public class NukeMissileScript : MonoBehaviour {
         speed   = 2.5f;
         damage  = 50.0f;
 
-        childNuke = GameObject.Find("AdvancedMissile2(Clone)/ChildNuke");
+        childNuke = transform.Find("ChildNuke").gameObject;
 
         correctRotation.x = 0.0f;
         correctRotation.y = 90.0f;
@@ -94,10 +94,10 @@ public class NukeMissileScript : MonoBehaviour {
                 playerScript.AddPoints(targetEnemy.pointValue);
                 playerScript.AddKills();
                 Destroy(collider.gameObject);
-                DeployNukeBlast();
             }
             
             Destroy(transform.gameObject);
+            DeployNukeBlast();
         }
 
         if (hitGameObject.name == "EnemySatellite(Clone)")
@@ -109,10 +109,10 @@ public class NukeMissileScript : MonoBehaviour {
             if (targetedSatellite.DamageSatellite(damage))
             {
                 Destroy(collider.gameObject);
-                DeployNukeBlast();
             }
             
             Destroy(transform.gameObject);
+            DeployNukeBlast();
         }
 
         if (hitGameObject.name == "DreadSphere")

@@ -1,10 +1,10 @@
 /*
  * Runs a timed radiation field that damages enemies it touches. Start finds the player manager
  * under the spawned game manager and sets fixed timings, Update advances the lifetime clocks, and
- * the two trigger handlers apply damage. Each UFO takes damage once on entry and again on every
- * physics step it stays inside, so damage builds with time spent in the field. A kill adds the
- * UFO's points and a kill to the player manager before the UFO is removed, while touching an enemy
- * satellite damages it and also removes the field.
+ * the two trigger handlers apply damage once canDamageEnemies is set. Each UFO takes damage once on
+ * entry and again on every physics step it stays inside, so damage builds with time spent in the
+ * field. A kill adds the UFO's points and a kill to the player manager before the UFO is removed,
+ * while touching an enemy satellite damages it.
  */
 using UnityEngine;
 
@@ -67,6 +67,11 @@ public class NukeRadiationScript : MonoBehaviour
 
 	void OnTriggerEnter (Collider collider)
 	{
+		if (canDamageEnemies == false)
+		{
+			return;
+		}
+
 		hitGameObject = collider.gameObject;
 
 		// Enemies are recognised only by exact clone names, so a new enemy prefab must be added to
@@ -92,15 +97,16 @@ public class NukeRadiationScript : MonoBehaviour
 			{
 				Destroy (collider.gameObject);
 			}
-
-
-			// Runs whether or not the satellite died, so any satellite contact ends the field.
-			Destroy(this.transform.gameObject);
 		}
 	}
 
 	void OnTriggerStay (Collider collider)
 	{
+		if (canDamageEnemies == false)
+		{
+			return;
+		}
+
 		hitGameObject = collider.gameObject;
 		
 		if (hitGameObject.name == "BasicEnemy1_01(Clone)" || hitGameObject.name == "BasicEnemy1_02(Clone)" || hitGameObject.name == "BasicEnemy1_03(Clone)" || hitGameObject.name == "BasicEnemy1_04(Clone)" || hitGameObject.name == "BasicEnemy1_05(Clone)" || hitGameObject.name == "BasicEnemy1_06(Clone)" || hitGameObject.name == "BasicEnemy1_07(Clone)" || hitGameObject.name == "BasicEnemy1_08(Clone)" || hitGameObject.name == "BasicEnemy1_09(Clone)" || hitGameObject.name == "BasicEnemy2_01(Clone)" || hitGameObject.name == "BasicEnemy2_02(Clone)") 
@@ -124,9 +130,6 @@ public class NukeRadiationScript : MonoBehaviour
 			{
 				Destroy (collider.gameObject);
 			}
-			
-			
-			Destroy(this.transform.gameObject);
 		}
 	}
 

@@ -5,9 +5,9 @@ public class PickRandomGameobject : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start (){
-		int selection = Random.Range(1, objects.Length);
+		int selection = Random.Range(0, objects.Length);
 
-		for (int i = 1; i < objects.Length; i ++){
+		for (int i = 0; i < objects.Length; i ++){
 			if(i == selection)
 				objects[i].SetActive(true);
 		}

@@ -51,7 +51,7 @@ public class SatelliteMissileScript : MonoBehaviour
 		speed = 3.0f;
 		damage = 2.0f;
 
-		childSatellites = GameObject.Find("SpecialMissile1(Clone)/Satellites");
+		childSatellites = transform.Find("Satellites").gameObject;
 
 		// Loaded from a Resources folder; the cast expects the asset at that path to be a
 		// GameObject.

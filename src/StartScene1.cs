@@ -229,7 +229,7 @@ public class StartScene1 : MonoBehaviour {
     } 
     
     	// The Box
-        GUI.Box (new Rect(Screen.width/2 - 50, 10, 100, 50), string.Empty + showClipNumber + " / 3" , picNumberBox);	
+        GUI.Box (new Rect(250, 10, 100, 50), string.Empty + showClipNumber + " / " + (playerScript.playerTitle == "Supreme Commander" ? 4 : 3), picNumberBox);	
     	
     	GUI.EndGroup();
 	}

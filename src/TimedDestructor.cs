@@ -110,7 +110,7 @@ public class TimedDestructor : MonoBehaviour {
 		//SATELLITE DAMAGE
 		if(hitGameObject.name == "EnemySatellite(Clone)") {
 			EnemySatelliteScript EnemySatelliteScript = hitGameObject.GetComponent<EnemySatelliteScript>();
-			if(EnemySatelliteScript.DamageSatellite(damage) == true) {
+			if(EnemySatelliteScript.DamageSatellite(continuousDamage) == true) {
 				Destroy(collider.gameObject);
 			}
 		}

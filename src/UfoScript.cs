@@ -29,7 +29,7 @@ public class UfoScript : MonoBehaviour {
 	public bool empEffectOn;     //Turned on/off depending on the ufo's status
 	public float empTimerCurrent;//Increases over time, every Update. Used for checking against empTimerMax
 	public float empTimerMax;    //Used for determining the maximum time the Ufo can be inactive
-	public float empSpeedOriginal;//To keep track of what the original speed was
+	public float empSpeedOriginal;//To keep track of what the normal speed is, set again at each waypoint
 	public float empSpeedMultiplier;//Change this to affect how fast the ufo slows down
 
 	//Reference to parent level GameObject and spawnScript
@@ -460,6 +460,7 @@ public class UfoScript : MonoBehaviour {
 				} else if(levelScript.bossBattleOn == true) {
 					speed = Random.Range (1.2f + (manager.difficultyMultiplier), 1.55f + (manager.difficultyMultiplier));
 				}
+				empSpeedOriginal = speed;
 			} 
 		} else if(currentWaypointInt == 2) {
 			float distance = Vector3.Distance (transform.position, secondWaypoint);
@@ -472,6 +473,7 @@ public class UfoScript : MonoBehaviour {
 				} else if(levelScript.bossBattleOn == true) {
 					speed = Random.Range (1.2f + (manager.difficultyMultiplier), 1.55f + (manager.difficultyMultiplier));
 				}
+				empSpeedOriginal = speed;
 			} 
 		}
 	}

@@ -29,10 +29,19 @@ public class BossShipTests
 		Play.TapWorld(new Vector3(-6, 15.5f, 15));
 		WaitUntil(() => ship.renderer.materials[0] == shield.effectMaterial);
 		Assert.All(ship.renderer.materials, material => Assert.Same(shield.effectMaterial, material));
+		Assert.Equal(0, Play.Controls.indicatorMarkers.Sum());
 		Host.Frame(Host.FrameLength);
 		Assert.Equal(0.2f, shield.renderer.material.color.a, 3);
 		Host.Wait(1.1f);
 		Assert.Equal(new[] { "Hull", "Lights" }, ship.renderer.materials.Select(material => material.name));
+
+		// A cluster missile that meets the shield frees its indicator too.
+		Play.Ammo.AddAmmoSelection(false, true, false, false, false, false, false, false);
+		Play.Controller(0);
+		Play.TapWorld(new Vector3(-6, 15.5f, 15));
+		WaitUntil(() => ship.renderer.materials[0] == shield.effectMaterial);
+		Assert.Empty(Play.Named("NormalMissileIndicator(Clone)"));
+		Assert.Equal(0, Play.Controls.indicatorMarkers.Sum());
 
 		WaitUntil(() => !sound.activeSelf);
 		Play.ToBoss();

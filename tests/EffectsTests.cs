@@ -58,6 +58,9 @@ public class EffectsTests
 			picker.objects[i] = new GameObject("Choice" + i);
 			picker.objects[i].SetActive(false);
 		}
+		PickRandomGameobject single = Bare<PickRandomGameobject>("SinglePicker");
+		single.objects = new[] { new GameObject("OnlyChoice") };
+		single.objects[0].SetActive(false);
 		Material original = shrapnel.renderer.sharedMaterials[0];
 		Bare<SetResolution>("SetResolution");
 		Bare<EnemyScript>("Enemy");
@@ -65,8 +68,8 @@ public class EffectsTests
 		Assert.Equal(90f, spinner.transform.eulerAngles.y, 0);
 		Assert.InRange(shrapnel.renderer.material.color.r, -0.06f, -0.04f);
 		Assert.Equal(1f, original.color.r);
-		Assert.False(picker.objects[0].activeSelf);
 		Assert.Single(picker.objects, choice => choice.activeSelf);
+		Assert.True(single.objects[0].activeSelf);
 
 		TitleText title = Play.Script<TitleText>("Title");
 		Assert.Equal(title.titleLanlalix, title.GetComponent<TextMesh>().text);

@@ -88,14 +88,15 @@ public class FiringTests
 			Host.Wait(4f);
 			if (shot == 0)
 			{
-				// The blasts are gone; the radiation damages once a physics step, 50 times a second.
+				// The blasts are gone; past its 5.2 s delay the radiation damages 50 times a second.
+				Host.Wait(0.5f);
 				UfoScript inField = Play.WaitForUfo();
 				inField.health = 1000;
 				inField.transform.position = Play.Named("NukeRadiation(Clone)")[0].transform.position;
 				Host.Wait(1f);
 				Assert.InRange(inField.health, 949f, 951f);
 			}
-			Host.Wait(shot == 0 ? 3f : 4f);
+			Host.Wait(shot == 0 ? 2.5f : 4f);
 			Assert.False(Play.Controls.missileCooldownIsOn);
 			Assert.NotNull(Play.Drawn("mCooldown0"));
 		}
@@ -169,6 +170,28 @@ public class FiringTests
 			Assert.InRange(Vector3.Distance(satellite.transform.Find("RightSatellite").position, satellite.transform.Find("LeftSatellite").position), 4.5f, 5.5f);
 		Host.Wait(12f);
 		Assert.Single(Play.Named("DeployedSatellite(Clone)"));
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void AnExplosionWearsABossSatelliteDownAndTheNukesFieldsLastBesideOne()
+	{
+		InBattle();
+		Play.Level.planetHealth = 100;
+		Play.ToBoss();
+		EnemySatelliteScript[] satellites = Play.Named("EnemySatellite(Clone)").Select(o => o.GetComponent<EnemySatelliteScript>()).OrderBy(s => s.transform.position.x).ToArray();
+		Play.TapWorld(new Vector3(-8, 1.5f, 15));
+		Host.Wait(3.5f);
+		Assert.InRange(satellites[0].health, 90f, 95f);
+
+		Play.Ammo.AddAmmoSelection(true, false, false, true, false, false, false, false);
+		Play.Controller(1);
+		Play.TapWorld(new Vector3(0, -0.7f, 15));
+		Host.Wait(4f);
+		Assert.Single(Play.Named("NukeBlast(Clone)"));
+		Host.Wait(2.5f);
+		Assert.Equal((1, 1, 1), (Play.Named("NukeBlast(Clone)").Count, Play.Named("NukeBlastwave(Clone)").Count, Play.Named("NukeRadiation(Clone)").Count));
+		Assert.Equal(new[] { -8f, 8f }, Play.Named("EnemySatellite(Clone)").Select(o => o.transform.position.x).OrderBy(x => x));
 		Assert.Empty(Host.Errors);
 	}
 }
