@@ -179,10 +179,10 @@ public class FiringTests
 		InBattle();
 		Play.Level.planetHealth = 100;
 		Play.ToBoss();
-		EnemySatelliteScript[] satellites = Play.Named("EnemySatellite(Clone)").Select(o => o.GetComponent<EnemySatelliteScript>()).OrderBy(s => s.transform.position.x).ToArray();
+		EnemySatelliteScript left = Play.Named("EnemySatellite(Clone)").Select(o => o.GetComponent<EnemySatelliteScript>()).OrderBy(s => s.transform.position.x).First();
 		Play.TapWorld(new Vector3(-8, 1.5f, 15));
 		Host.Wait(3.5f);
-		Assert.InRange(satellites[0].health, 90f, 95f);
+		Assert.InRange(left.health, 90f, 95f);
 
 		Play.Ammo.AddAmmoSelection(true, false, false, true, false, false, false, false);
 		Play.Controller(1);
