@@ -47,7 +47,7 @@ public class SaveLoad : MonoBehaviour {
 
 	}
 	
-	public string fileName(string filename) {
+	public string readStringFromFile(string filename) {
 		string path = pathForDocumentsFile( filename );
 		if(File.Exists(path)) {
 			FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read);

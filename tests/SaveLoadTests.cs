@@ -11,7 +11,7 @@ public class SaveLoadTests
 		SaveLoad saveLoad = Play.Script<SaveLoad>("GameManager(Clone)");
 		saveLoad.writeStringToFile("3|2|Sergeant", "save");
 		Assert.True(File.Exists(Path.Combine(Path.GetDirectoryName(Play.DataFolder), "save")));
-		Assert.Equal("3|2|Sergeant", saveLoad.fileName("save"));
-		Assert.Null(saveLoad.fileName("missing"));
+		Assert.Equal("3|2|Sergeant", saveLoad.readStringFromFile("save"));
+		Assert.Null(saveLoad.readStringFromFile("missing"));
 	}
 }
