@@ -201,9 +201,9 @@ public class Briefing : MonoBehaviour {
 	public GUIStyle numberBox1;
 	public GUIStyle numberBox2;
 	public GUIStyle numberBox3;
-	int number1;
-	int number2;
-	int number3;
+	int basicWeaponNumber;
+	int altWeaponNumber;
+	int specWeaponNumber;
 	
 	public GUIStyle empty;
 	public GUIStyle slayerA;
@@ -809,7 +809,7 @@ public class Briefing : MonoBehaviour {
 					showWeapon1Text = !showWeapon1Text;
 				}
 				
-				GUI.Box(new Rect(640,10,70,30), number1+"/"+basicWeaponsCount, infobox);
+				GUI.Box(new Rect(640,10,70,30), basicWeaponNumber+"/"+basicWeaponsCount, infobox);
 				
 				
 				if(showWeapon1Picture)
@@ -905,7 +905,7 @@ public class Briefing : MonoBehaviour {
 				}
 
 				
-				GUI.Box(new Rect(640,10,70,30), number2+"/"+altWeaponsCount, infobox);
+				GUI.Box(new Rect(640,10,70,30), altWeaponNumber+"/"+altWeaponsCount, infobox);
 				
 				if(showWeapon2Text)
 				{
@@ -1041,7 +1041,7 @@ public class Briefing : MonoBehaviour {
 					GUI.Box(new Rect(157,30,433,200), string.Empty, weaponRotateBox3);
 				}
 				
-				GUI.Box(new Rect(640,10,70,30), number3+"/"+specWeaponsCount, infobox);
+				GUI.Box(new Rect(640,10,70,30), specWeaponNumber+"/"+specWeaponsCount, infobox);
 				
 				if(showWeapon3Text)
 				{
@@ -1116,7 +1116,7 @@ public class Briefing : MonoBehaviour {
 					}
 					
 					GUI.Box(new Rect((Screen.width/2)-333, 16, 96, 96), string.Empty, basic1sel);
-					number1 = 1;
+					basicWeaponNumber = 1;
 				}
 				if(basicWeaponSelected == selectedBasicWeapon.cluster)
 				{
@@ -1126,7 +1126,7 @@ public class Briefing : MonoBehaviour {
 					}
 					
 					GUI.Box(new Rect((Screen.width/2)-333, 16, 96, 96), string.Empty, basic2sel);
-					number1 = 2;
+					basicWeaponNumber = 2;
 				}
 				
 				
@@ -1138,7 +1138,7 @@ public class Briefing : MonoBehaviour {
 					}
 					
 					GUI.Box(new Rect((Screen.width/2)-49, 16, 96, 96), string.Empty, alt1sel);
-					number2 = 1;
+					altWeaponNumber = 1;
 				}
 				if(altWeaponSelected == selectedAltWeapon.nuke)
 				{
@@ -1148,7 +1148,7 @@ public class Briefing : MonoBehaviour {
 					}
 					
 					GUI.Box(new Rect((Screen.width/2)-49, 16, 96, 96), string.Empty, alt2sel);
-					number2 = 3;
+					altWeaponNumber = 3;
 				}
 				if(altWeaponSelected == selectedAltWeapon.emp)
 				{
@@ -1158,7 +1158,7 @@ public class Briefing : MonoBehaviour {
 					}
 					
 					GUI.Box(new Rect((Screen.width/2)-49, 16, 96, 96), string.Empty, alt3sel);
-					number2 = 2;
+					altWeaponNumber = 2;
 				}
 				
 				if(playerScript.ammoList[5])
@@ -1171,7 +1171,7 @@ public class Briefing : MonoBehaviour {
 						}
 						
 						GUI.Box(new Rect((Screen.width/2)+236, 16, 96, 96), string.Empty, spec1sel);
-						number3 = 1;
+						specWeaponNumber = 1;
 					}
 					if(specWeaponSelected == selectedSpecWeapon.blackHole)
 					{
@@ -1181,7 +1181,7 @@ public class Briefing : MonoBehaviour {
 						}
 						
 						GUI.Box(new Rect((Screen.width/2)+236, 16, 96, 96), string.Empty, spec2sel);
-						number3 = 2;
+						specWeaponNumber = 2;
 					}
 					if(specWeaponSelected == selectedSpecWeapon.defence)
 					{
@@ -1191,7 +1191,7 @@ public class Briefing : MonoBehaviour {
 						}
 						
 						GUI.Box(new Rect((Screen.width/2)+236, 16, 96, 96), string.Empty, spec3sel);
-						number3 = 3;
+						specWeaponNumber = 3;
 					}
 				}
 			}
@@ -1588,15 +1588,15 @@ public class Briefing : MonoBehaviour {
 	
 	int CalculateTotalXp(int _currentPoints)
 	{
-		int calc = 0;
+		int totalXp = 0;
 		
 		for(int i=0;i<=manager.playerLevel;i++)
 		{
-			calc = calc + (1000 * i);
+			totalXp = totalXp + (1000 * i);
 		}
 		
-		calc = calc + _currentPoints;
+		totalXp = totalXp + _currentPoints;
 		
-		return calc;
+		return totalXp;
 	}
 }

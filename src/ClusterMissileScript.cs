@@ -82,9 +82,9 @@ public class ClusterMissileScript : MonoBehaviour {
 			controlsScript.indicatorMarkers[currentIndicatorId] = 0;
 			Destroy (targetedIndicator.gameObject);
 
-			UfoScript empScript = hitGameObject.GetComponent<UfoScript>();//Assigns UfoScript reference so the ufo's DamageUfo method can be called
-			if(empScript.DamageUfo(damage) == true) {
-				playerScript.AddPoints(empScript.pointValue);
+			UfoScript ufoScript = hitGameObject.GetComponent<UfoScript>();//Assigns UfoScript reference so the ufo's DamageUfo method can be called
+			if(ufoScript.DamageUfo(damage) == true) {
+				playerScript.AddPoints(ufoScript.pointValue);
 				playerScript.AddKills();
 				Destroy (collider.gameObject);
 			}

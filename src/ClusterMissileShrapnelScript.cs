@@ -48,10 +48,10 @@ public class ClusterMissileShrapnelScript : MonoBehaviour {
 		   || hitGameObject.name == "BasicEnemy1_07(Clone)" || hitGameObject.name == "BasicEnemy1_08(Clone)"
 		   || hitGameObject.name == "BasicEnemy1_09(Clone)" || hitGameObject.name == "BasicEnemy2_01(Clone)"
 		   || hitGameObject.name == "BasicEnemy2_02(Clone)") {//Basic enemy detection
-			UfoScript empScript = hitGameObject.GetComponent<UfoScript>();//Assigns UfoScript reference so the ufo's DamageUfo method can be called
+			UfoScript ufoScript = hitGameObject.GetComponent<UfoScript>();//Assigns UfoScript reference so the ufo's DamageUfo method can be called
 
-			if(empScript.DamageUfo(currentDamage) == true) {
-				playerScript.AddPoints(empScript.pointValue);
+			if(ufoScript.DamageUfo(currentDamage) == true) {
+				playerScript.AddPoints(ufoScript.pointValue);
 				playerScript.AddKills();
 				Destroy (collider.gameObject);
 			}

@@ -14,7 +14,7 @@ public class TestGUI : MonoBehaviour {
 	public GameObject ammoManager;
 	public AmmoManagerScript ammoScript;
 	public GameObject levelEffects;
-	private bool isleveGainedEffectPlaying;
+	private bool isLevelGainedEffectPlaying;
 
 	public float fetchedMissileSpeed;
 	public float fetchedUfoSpeed;
@@ -128,12 +128,12 @@ public class TestGUI : MonoBehaviour {
 	private bool isVictoryPlaying = false;
 
 	float timeNow;
-	float timeNow2;
+	float musicDoneTime;
 
-	bool takeTime = false;
-	bool timeTaken = false;
-	bool takeTime2 = false;
-	bool timeTaken2 = false;
+	bool takeDefeatTime = false;
+	bool defeatTimeTaken = false;
+	bool takeVictoryTime = false;
+	bool victoryTimeTaken = false;
 
 	private int playerLevelCounter;
 	private bool addedToLevel;
@@ -142,11 +142,11 @@ public class TestGUI : MonoBehaviour {
 	
 	public IEnumerator levelGainedEffect()
 	{
-		isleveGainedEffectPlaying = true;
+		isLevelGainedEffectPlaying = true;
 		levelEffects.SetActive(true);
 		yield return new WaitForSeconds(6.00f);
 		levelEffects.SetActive(false);
-		isleveGainedEffectPlaying = false;
+		isLevelGainedEffectPlaying = false;
 
 	}
 
@@ -183,22 +183,22 @@ public class TestGUI : MonoBehaviour {
 				addedToLevel = true;
 			}
 
-			if(!isleveGainedEffectPlaying)
+			if(!isLevelGainedEffectPlaying)
 			{
 				StartCoroutine(levelGainedEffect());
 			}
 		}
 
-		if (takeTime) {
-			timeNow2 = Time.realtimeSinceStartup + (defeatClip.length - 15.00f);
-			takeTime = false;
-			timeTaken = true;
+		if (takeDefeatTime) {
+			musicDoneTime = Time.realtimeSinceStartup + (defeatClip.length - 15.00f);
+			takeDefeatTime = false;
+			defeatTimeTaken = true;
 			
 		}
-		if (takeTime2) {
-			timeNow2 = Time.realtimeSinceStartup + (victoryClip.length - 15.00f);
-			takeTime2 = false;
-			timeTaken2 = true;
+		if (takeVictoryTime) {
+			musicDoneTime = Time.realtimeSinceStartup + (victoryClip.length - 15.00f);
+			takeVictoryTime = false;
+			victoryTimeTaken = true;
 			
 		}
 		if (isDefeatPlaying) {
@@ -215,7 +215,7 @@ public class TestGUI : MonoBehaviour {
 	void waitVictory() {
 		
 		isVictoryPlaying = true;
-		if (timeNow >= timeNow2) {
+		if (timeNow >= musicDoneTime) {
 			isVictoryMusicDone = true;
 			isVictoryPlaying = false;
 			
@@ -227,7 +227,7 @@ public class TestGUI : MonoBehaviour {
 		
 		isDefeatPlaying = true;
 		
-		if (timeNow >= timeNow2) {
+		if (timeNow >= musicDoneTime) {
 			isDefeatMusicDone = true;
 			isDefeatPlaying = false;
 		}
@@ -267,8 +267,8 @@ public class TestGUI : MonoBehaviour {
 		if (levelScript.battleIsWon  && !levelScript.battleIsLost){
 			
 			isVictoryPlaying = true;
-			if (!timeTaken2) {
-				takeTime2 = true;
+			if (!victoryTimeTaken) {
+				takeVictoryTime = true;
 			}
 			
 			GUI.BeginGroup (new Rect (Screen.width/2 - 200, Screen.height/2 - 350, 400, 625));
@@ -346,8 +346,8 @@ public class TestGUI : MonoBehaviour {
 		}
 		//defeat window
 		else if (!levelScript.battleIsWon && levelScript.battleIsLost){
-			if (!timeTaken) {
-				takeTime = true;
+			if (!defeatTimeTaken) {
+				takeDefeatTime = true;
 			}
 			
 			isDefeatPlaying = true;

@@ -67,9 +67,9 @@ public class TimedDestructor : MonoBehaviour {
 			hitGameObject.name == "BasicEnemy1_09(Clone)" ||
 			hitGameObject.name == "BasicEnemy2_01(Clone)" ||
 			hitGameObject.name == "BasicEnemy2_02(Clone)") {
-			UfoScript UfoScript = hitGameObject.GetComponent<UfoScript>();
-			if(UfoScript.DamageUfo(damage) == true) {
-				playerScript.AddPoints(UfoScript.pointValue);
+			UfoScript ufoScript = hitGameObject.GetComponent<UfoScript>();
+			if(ufoScript.DamageUfo(damage) == true) {
+				playerScript.AddPoints(ufoScript.pointValue);
 				playerScript.AddKills();
 				Destroy(collider.gameObject);
 			}
@@ -77,8 +77,8 @@ public class TimedDestructor : MonoBehaviour {
 		
 		//SATELLITE DAMAGE
 		if(hitGameObject.name == "EnemySatellite(Clone)") {
-			EnemySatelliteScript EnemySatelliteScript = hitGameObject.GetComponent<EnemySatelliteScript>();
-			if(EnemySatelliteScript.DamageSatellite(damage) == true) {
+			EnemySatelliteScript satelliteScript = hitGameObject.GetComponent<EnemySatelliteScript>();
+			if(satelliteScript.DamageSatellite(damage) == true) {
 				Destroy(collider.gameObject);
 			}
 		}
@@ -99,9 +99,9 @@ public class TimedDestructor : MonoBehaviour {
 			hitGameObject.name == "BasicEnemy1_09(Clone)" ||
 			hitGameObject.name == "BasicEnemy2_01(Clone)" ||
 			hitGameObject.name == "BasicEnemy2_02(Clone)") {
-			UfoScript UfoScript = hitGameObject.GetComponent<UfoScript>();
-			if(UfoScript.DamageUfo(continuousDamage) == true) {
-				playerScript.AddPoints(UfoScript.pointValue);
+			UfoScript ufoScript = hitGameObject.GetComponent<UfoScript>();
+			if(ufoScript.DamageUfo(continuousDamage) == true) {
+				playerScript.AddPoints(ufoScript.pointValue);
 				playerScript.AddKills();
 				Destroy(collider.gameObject);
 			}
@@ -109,8 +109,8 @@ public class TimedDestructor : MonoBehaviour {
 		
 		//SATELLITE DAMAGE
 		if(hitGameObject.name == "EnemySatellite(Clone)") {
-			EnemySatelliteScript EnemySatelliteScript = hitGameObject.GetComponent<EnemySatelliteScript>();
-			if(EnemySatelliteScript.DamageSatellite(continuousDamage) == true) {
+			EnemySatelliteScript satelliteScript = hitGameObject.GetComponent<EnemySatelliteScript>();
+			if(satelliteScript.DamageSatellite(continuousDamage) == true) {
 				Destroy(collider.gameObject);
 			}
 		}
