@@ -120,9 +120,8 @@ public class ClusterMissileScript : MonoBehaviour {
 		for(int i = 0; i < shrapnelAmount; i++) {//Generates pieces and directs them radially around the missile
 			shrapnelAngle[i] = angleDegrees + (360f / shrapnelAmount);
 			angleDegrees = shrapnelAngle[i];
-			var tempVector2 = new Vector3(0, 0, shrapnelAngle[i]);
 			shrapnel = Instantiate (shrapnelPrefab, transform.position, transform.rotation) as GameObject;
-			shrapnel.transform.Rotate(tempVector2, Space.World);
+			shrapnel.transform.Rotate(new Vector3(0, 0, shrapnelAngle[i]), Space.World);
 		}
 	}
 }

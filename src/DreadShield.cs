@@ -24,7 +24,6 @@ public class DreadShield : MonoBehaviour
 	private bool shieldEffectActive = false;
 	private bool changeInEffect = false;
 	private Color original; 
-	private float newAlpha;
 
 //-----------------------------------------------------------------------------------------
 // Coroutine Methods
@@ -102,8 +101,7 @@ public class DreadShield : MonoBehaviour
 	{	
 		if (shieldEffectActive == true)
 		{
-			newAlpha = 0.2f;
-			gameObject.renderer.material.color = new Color(original.r,original.g, original.b, newAlpha);
+			gameObject.renderer.material.color = new Color(original.r,original.g, original.b, 0.2f);
 		}
 	}
 	

@@ -89,7 +89,6 @@ public class EmpMissileScript : MonoBehaviour {
         {
             Destroy(targetedIndicator.gameObject);
             controlsScript.indicatorMarkers[targetedIndicatorId] = 0;
-            EnemySatelliteScript targetedSatellite = hitGameObject.GetComponent<EnemySatelliteScript>();
             
             Destroy(transform.gameObject);
         }

@@ -41,13 +41,9 @@ public class LevelGeneratorScript : MonoBehaviour
 
     void GenerateLevelVariables() //Generate random level variables and pass them to GenerateLevel()
     {
-        int planet = Random.Range(1, maxPlanets + 1);
-        int background = Random.Range(1, maxBackgrounds + 1);
-        int dreadnought = Random.Range(1, maxDreadnoughtTypes + 1);
-
-        planetType = planet;
-        backgroundType = background;
-        dreadnoughtType = dreadnought;
+        planetType = Random.Range(1, maxPlanets + 1);
+        backgroundType = Random.Range(1, maxBackgrounds + 1);
+        dreadnoughtType = Random.Range(1, maxDreadnoughtTypes + 1);
 
         GenerateLevel();
     }

@@ -822,14 +822,11 @@ public class LevelManagerScript : MonoBehaviour {
 
         
         //LIFETIME STATS
-        int pp = playerScript.currentPoints;
-        int gt = currentGameTime;
-
         int totalXp = PlayerPrefs.GetInt("TotalXp");
         int totalTime = PlayerPrefs.GetInt("TotalTime");
 
-        PlayerPrefs.SetInt("TotalXp", (totalXp + pp));
-        PlayerPrefs.SetInt("TotalTime", (totalTime + gt));
+        PlayerPrefs.SetInt("TotalXp", totalXp + playerScript.currentPoints);
+        PlayerPrefs.SetInt("TotalTime", totalTime + currentGameTime);
     }
 
 

@@ -133,10 +133,10 @@ public class PlayerManagerScript : MonoBehaviour
 			currentPoints = currentPoints-pointsNeeded;
 			
 			//add 1 to player level after taking of the points need to level
-			playerLevel = playerLevel += 1;
+			playerLevel += 1;
 			
 			//calc new next point level
-			pointsNeeded = pointsNeeded = 1000 * (playerLevel+1); //calc points for next level
+			pointsNeeded = 1000 * (playerLevel+1); //calc points for next level
 			
 			//check level and increase stats
 			//call "on level up" things like weapons unlocked

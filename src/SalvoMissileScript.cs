@@ -124,9 +124,7 @@ public class SalvoMissileScript : MonoBehaviour
 	{
 		Vector3 targetPosition;
         
-        float randomX = Random.Range(-11.0f, 11.0f);
-        
-		targetPosition.x = randomX;
+		targetPosition.x = Random.Range(-11.0f, 11.0f);
 		targetPosition.y = 0.0f;
 		targetPosition.z = 15.0f;
         

@@ -25,7 +25,7 @@ public class TextureSwitcher : MonoBehaviour {
 		isChanging = true;
 		
     	for(int i = 0; i<AmountOfTextures; i++){
-			renderer.material.mainTexture = texturesToShow[i] as Texture;
+			renderer.material.mainTexture = texturesToShow[i];
 			yield return new WaitForSeconds(changeInterval);
 		}
 		

@@ -495,31 +495,24 @@ public class UfoScript : MonoBehaviour {
 	}
 
 	public float fastUfoCooldown() {//Returns a fastUfoCooldown after a specified wait time, depending on the difficulty
-		float temp = 20;
 		if(manager.currentDifficultyInt == 0) {
-			temp = Random.Range(20f, 35f);
-			return temp;
+			return Random.Range(20f, 35f);
 		}
 		if(manager.currentDifficultyInt == 1) {
-			temp = Random.Range(30f, 45f);
-			return temp;
+			return Random.Range(30f, 45f);
 		}
 		if(manager.currentDifficultyInt == 2) {
-			temp = Random.Range(25f, 35f);
-			return temp;
+			return Random.Range(25f, 35f);
 		}
 		if(manager.currentDifficultyInt == 3) {
-			temp = Random.Range(20f, 30f);
-			return temp;
+			return Random.Range(20f, 30f);
 		}
 		if(manager.currentDifficultyInt == 4) {
-			temp = Random.Range(15f, 26f);
-			return temp;
+			return Random.Range(15f, 26f);
 		}
 		if(manager.currentDifficultyInt == 5) {
-			temp = Random.Range(12f, 22f);
-			return temp;
+			return Random.Range(12f, 22f);
 		}
-		return temp;
+		return 20;
 	}
 }
