@@ -203,12 +203,12 @@ public class LevelManagerScript : MonoBehaviour {
 		//render boss timer 
 		if(bossBattleOn)
 		{
-            if (bossTimerCurrent <= 60)
+            if (bossTimerCurrent <= bossTimerStart)
             {
                 GUI.Box(new Rect((Screen.width / 2) - 50, 10, 100, 50), "" + (Mathf.RoundToInt(bossTimerCurrent)), bossTimerGreen);
             }
 
-            if (bossTimerCurrent > 60)
+            if (bossTimerCurrent > bossTimerStart)
             {
                 GUI.Box(new Rect((Screen.width / 2) - 50, 10, 100, 50), "" + (Mathf.RoundToInt(bossTimerCurrent)), bossTimerRed);
             }
